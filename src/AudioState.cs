@@ -1,0 +1,7 @@
+/// <summary>
+/// Saved state of the background music or the sound effects.
+/// </summary>
+public enum AudioState
+{
+    turnOn, turnOff
+}
