@@ -491,6 +491,28 @@ public class MainController : MonoBehaviour {
 	}
 
     /// <summary>
+    /// The small cubes merged: the block lies again, turned from standing (Heng along z, Shu along x).
+    /// </summary>
+    void RecoveryState(State s)
+    {
+        playerState = s;
+        playerState1 = s;
+        transform.rotation = Quaternion.Euler(s == State.Heng ? 90 : 0, 0, s == State.Shu ? 90 : 0);
+    }
+
+    /// <summary>
+    /// The block's centre goes where the cubes met; it takes input again and the cubes are hidden.
+    /// </summary>
+    void RecoveryPosition(Vector3 p)
+    {
+        transform.position = p;
+        GetAnchorPosition(playerState);
+        isEnd = false;
+        foreach (GameObject small in GameObject.FindGameObjectsWithTag("Small Player"))
+            small.SetActive(false);
+    }
+
+    /// <summary>
     /// Only clearing the highest unlocked level unlocks the next one; replaying earlier levels
     /// changes nothing.
     /// </summary>
