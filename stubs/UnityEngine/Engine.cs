@@ -491,19 +491,25 @@ namespace UnityEngine
                         colliders.Add((Collider)c);
                 }
             }
+            int n = colliders.Count;
+            Vector3[] centres = new Vector3[n], extents = new Vector3[n];
+            bool[] bodies = new bool[n];
+            for (int i = 0; i < n; i++)
+            {
+                colliders[i].WorldBox(out centres[i], out extents[i]);
+                bodies[i] = colliders[i].attachedRigidbody != null;
+            }
             HashSet<(Collider, Collider)> now = new HashSet<(Collider, Collider)>();
             List<(Collider, Collider)> entered = new List<(Collider, Collider)>();
-            for (int i = 0; i < colliders.Count; i++)
+            for (int i = 0; i < n; i++)
             {
                 Collider a = colliders[i];
-                for (int j = i + 1; j < colliders.Count; j++)
+                for (int j = i + 1; j < n; j++)
                 {
                     Collider b = colliders[j];
-                    if (a.gameObject == b.gameObject || !(a.isTrigger || b.isTrigger))
+                    if (!(bodies[i] || bodies[j]) || !(a.isTrigger || b.isTrigger) || a.gameObject == b.gameObject)
                         continue;
-                    if (a.attachedRigidbody == null && b.attachedRigidbody == null)
-                        continue;
-                    if (!Overlap(a, b))
+                    if (!Overlap(centres[i], extents[i], centres[j], extents[j]))
                         continue;
                     now.Add((a, b));
                     if (!touching.Contains((a, b)))
@@ -519,11 +525,9 @@ namespace UnityEngine
             }
         }
 
-        static bool Overlap(Collider a, Collider b)
+        /// <summary>Boxes overlap by more than 0.01 on every axis.</summary>
+        static bool Overlap(Vector3 ca, Vector3 ea, Vector3 cb, Vector3 eb)
         {
-            Vector3 ca, ea, cb, eb;
-            a.WorldBox(out ca, out ea);
-            b.WorldBox(out cb, out eb);
             return Math.Abs(ca.x - cb.x) < ea.x + eb.x - 0.01f
                 && Math.Abs(ca.y - cb.y) < ea.y + eb.y - 0.01f
                 && Math.Abs(ca.z - cb.z) < ea.z + eb.z - 0.01f;

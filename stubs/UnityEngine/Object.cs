@@ -115,6 +115,15 @@ namespace UnityEngine
             return null;
         }
 
+        public T[] GetComponents<T>() where T : class
+        {
+            List<T> found = new List<T>();
+            foreach (Component c in components)
+                if (c is T && !c.destroyed)
+                    found.Add(c as T);
+            return found.ToArray();
+        }
+
         /// <summary>Looks on this object, then on its active children, depth first.</summary>
         public T GetComponentInChildren<T>() where T : class
         {
