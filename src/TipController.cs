@@ -492,7 +492,7 @@ public class TipController : MonoBehaviour
     }
     public void BT_Title()
     {
-        SMGameEnvironment.Instance.SceneManager.LoadLevel("0");
+        SMGameEnvironment.Instance.SceneManager.LoadLevel("title");
     }
     //测试按钮
     public void BT_Test()
@@ -522,13 +522,13 @@ public class TipController : MonoBehaviour
          if (Data.GetCoinNum() >= 5)
         {
             shopPanenAlpha.PlayForward();
-            Shop.instance.BT_Shop1();
+            Shop.instance.BT_Shop2();
 
         }
         else
         {
             shopPanenAlpha.PlayForward();
-            Shop.instance.BT_Shop2();
+            Shop.instance.BT_Shop1();
         }
     }
     //开始游戏  
