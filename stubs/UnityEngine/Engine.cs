@@ -412,6 +412,7 @@ namespace UnityEngine
             GameObject source = original as GameObject ?? ((Component)original).gameObject;
             Dictionary<Object, Object> map = new Dictionary<Object, Object>();
             GameObject copy = Clone(source, null, map);
+            copy.name = source.name + "(Clone)";
             foreach (Object made in new List<Object>(map.Values))
                 if (made is Component && !(made is Transform))
                     Remap(made, map);
