@@ -16,7 +16,7 @@ public class iTween : MonoBehaviour
     Hashtable args;
     Vector3 from, to;
     float valueFrom, valueTo;
-    bool intValues;
+    bool intValues, relative;
     float time, delay, elapsed;
     bool running;
     int direction = 1;
@@ -48,7 +48,7 @@ public class iTween : MonoBehaviour
         tween.args = args;
         tween.time = Number(args, "time", 1f);
         tween.delay = Number(args, "delay", 0f);
-        args["relative"] = relative;
+        tween.relative = relative;
         if (kind == Kind.Value)
         {
             tween.intValues = args["from"] is int && args["to"] is int;
@@ -73,7 +73,6 @@ public class iTween : MonoBehaviour
         else if (kind == Kind.Move)
         {
             from = transform.position;
-            bool relative = (bool)args["relative"];
             Vector3 target = relative ? Vector3.zero : from;
             target.x = Number(args, "x", target.x);
             target.y = Number(args, "y", target.y);

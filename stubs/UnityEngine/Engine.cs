@@ -101,13 +101,13 @@ namespace UnityEngine
         {
             if (go.destroyed || go.pending)
                 return;
-            bool active = go.activeInHierarchy;
             foreach (Component c in go.components.ToArray())
             {
                 MonoBehaviour mb = c as MonoBehaviour;
                 if (mb == null || mb.destroyed)
                     continue;
-                if (active && go.activeInHierarchy)
+                // Read per behaviour: an earlier one's Awake or OnEnable may have switched the object off.
+                if (go.activeInHierarchy)
                 {
                     if (!mb.awoken)
                     {
@@ -125,7 +125,7 @@ namespace UnityEngine
                         Invoke(mb, "OnDisable", null, false);
                     }
                 }
-                else if (!active)
+                else
                 {
                     if (mb.live)
                     {
