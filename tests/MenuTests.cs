@@ -54,7 +54,8 @@ public class MenuTests : GameTest
         Assert.Equal("0/22", Go("send ButtonController ReturnSwtichLevel"));
         Assert.Equal("1/1", Go("click Level1", "send TipController BT_StartGame"));
         Assert.Equal("title/0", Go("send ButtonController ReturnMainMenu"));
-        Go("send MenuButtonController Level1");
+        Assert.Equal("Game1_1/1", Go("send MenuButtonController Level1"));
+        Assert.Equal("2/2", Go("send ButtonController NextLevel"));
         Assert.Equal("21/21", Go("send ButtonController Level21"));
         Assert.Equal("title/0", Go("send ButtonController BT_NextLevel"));
         Assert.True(Logged("Share (3D推箱子): 哈哈，传说中99%的人都玩不了的游戏我已经通关了，你敢不敢来试试!"));

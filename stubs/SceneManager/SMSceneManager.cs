@@ -61,10 +61,10 @@ public class SMSceneManager
 
     public void LoadFirstLevel() { Transition(configuration.levels[0]); }
 
-    /// <summary>Goes to the level after the loaded one; after the last there is none.</summary>
+    /// <summary>Goes to the level after the loaded scene, whichever of its names loaded it; after the last there is none.</summary>
     public void LoadNextLevel()
     {
-        int next = configuration.levels.IndexOf(Application.loadedLevelName) + 1;
+        int next = configuration.levels.FindIndex(level => Engine.TryFindScene(level, out int index) && index == Application.loadedLevel) + 1;
         if (next < configuration.levels.Count)
             Transition(configuration.levels[next]);
         else
