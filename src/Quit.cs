@@ -31,6 +31,7 @@ public class Quit : MonoBehaviour {
 
 			if (canEsc&&escNumber>=2) {
 				SMGameEnvironment.Instance.SceneManager.LoadScreen("Main Menu");
+				escNumber = 0;
 			}
 		} else {
 			escTimer-=Time.deltaTime;
@@ -44,6 +45,7 @@ public class Quit : MonoBehaviour {
 
 			if (canEsc&&escNumber>=2) {
 				SMGameEnvironment.Instance.SceneManager.LoadScreen("SwitchLevel");
+				escNumber = 0;
 			}
 			
 		}

@@ -149,7 +149,9 @@ public class MenuTests : GameTest
         PlayLevel(1);
         Run("key Escape", "wait 0.3", "key Escape", "wait 2.5");
         Assert.Equal("1/1", Scene());
+        int loads = Debug.lines.FindAll(l => l == "TC").Count;
         Assert.Equal("SwitchLevel/22", Go("key Escape", "key Escape"));
+        Assert.Equal(loads + 1, Debug.lines.FindAll(l => l == "TC").Count);
         Assert.Equal("Main Menu/0", Go("key Escape", "key Escape"));
         Assert.False(host.Quit);
         Run("key Escape");
