@@ -22,6 +22,8 @@ public class MainController : MonoBehaviour {
     //保存点击动作的有效时间
     private float onceTimeLimit;
 	private float timer;
+	// True from the start of a roll to its end; no other move starts meanwhile.
+	private bool isRolling;
 	private  bool isLoad;
 	//判断玩家是否已死
 	private bool isDeath;
@@ -40,6 +42,11 @@ public class MainController : MonoBehaviour {
 		isDeath = false;
 		isLoad = false;
 		timer = 0;
+    }
+
+    // Switching the object off stops a roll midway; the next roll must still be able to start.
+    void OnDisable () {
+    	isRolling = false;
     }
 
     // Update is called once per frame
@@ -67,9 +74,9 @@ public class MainController : MonoBehaviour {
 
 		//设置用户玩前的时间间隔限制
         onceTimeLimit -= Time.deltaTime;
-        // Holding a key repeats a move every 0.25 s; the roll itself is 9 waits of 0.01 s, each
-        // lasting at least one frame.
-        if (onceTimeLimit < 0 && !isEnd && timer > 1)
+        // Holding a key repeats a move every 0.25 s, or once the roll ends if that is later; the
+        // roll itself is 9 waits of 0.01 s, each lasting at least one frame.
+        if (onceTimeLimit < 0 && !isEnd && timer > 1 && !isRolling)
         {
             if (Input.GetKey(KeyCode.D)||Input.GetKey(KeyCode.RightArrow))
             {
@@ -100,6 +107,7 @@ public class MainController : MonoBehaviour {
     /// </summary>
     IEnumerator Run(string f)
     {
+		isRolling = true;
 		Vibration.Vibrate( 9 );
 
         Vector3 p = Vector3.right;
@@ -152,6 +160,7 @@ public class MainController : MonoBehaviour {
         // Anchors are re-placed only after the roll, because they must sit on the edges of the
         // block at rest.
         Anchor(t);
+        isRolling = false;
     }
 
     /// <summary>
@@ -394,7 +403,7 @@ public class MainController : MonoBehaviour {
     /// being recorded.
     /// </summary>
     public void Up() {
-        if (onceTimeLimit < 0 && !isEnd)
+        if (onceTimeLimit < 0 && !isEnd && !isRolling)
         {
             TipController tip = TipController.instance;
             if (!tip.isShowTip && !tip.boxRolling) {
@@ -418,7 +427,7 @@ public class MainController : MonoBehaviour {
 
     public void Down()
     {
-        if (onceTimeLimit < 0 && !isEnd)
+        if (onceTimeLimit < 0 && !isEnd && !isRolling)
         {
             TipController tip = TipController.instance;
             if (!tip.isShowTip && !tip.boxRolling) {
@@ -442,7 +451,7 @@ public class MainController : MonoBehaviour {
 
     public void Right()
     {
-        if (onceTimeLimit < 0 && !isEnd)
+        if (onceTimeLimit < 0 && !isEnd && !isRolling)
         {
             TipController tip = TipController.instance;
             if (!tip.isShowTip && !tip.boxRolling) {
@@ -467,7 +476,7 @@ public class MainController : MonoBehaviour {
 
     public void Left()
     {
-        if (onceTimeLimit < 0 && !isEnd)
+        if (onceTimeLimit < 0 && !isEnd && !isRolling)
         {
             TipController tip = TipController.instance;
             if (!tip.isShowTip && !tip.boxRolling) {

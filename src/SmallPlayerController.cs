@@ -22,6 +22,8 @@ public class SmallPlayerController : MonoBehaviour {
     public GameObject Player;
     private State playerState;
     private bool isDeath;
+    // True from the start of a roll to its end; no other roll starts meanwhile.
+    private bool isRolling;
 
 	// Use this for initialization
 	void Start () {
@@ -33,6 +35,11 @@ public class SmallPlayerController : MonoBehaviour {
 		isDeath = false;
 	}
 	
+	// Switching the object off stops a roll midway; the next roll must still be able to start.
+	void OnDisable () {
+		isRolling = false;
+	}
+
 	// Update is called once per frame
 	void Update () {
 		lastPosition = transform.position;
@@ -46,7 +53,7 @@ public class SmallPlayerController : MonoBehaviour {
 				Application.LoadLevel(0);
 			}
 		}
-        if (onceTimeLimit < 0&&isBeControlled&&!isDeath)
+        if (onceTimeLimit < 0&&isBeControlled&&!isDeath&&!isRolling)
         {
 
             if (Input.GetKey(KeyCode.D) || Input.GetKey(KeyCode.RightArrow))
@@ -74,6 +81,7 @@ public class SmallPlayerController : MonoBehaviour {
 
     IEnumerator Run(string f)
     {
+		isRolling = true;
 		//设置方块转动方向
         Vector3 p = Vector3.right;
         Vector3 temp = rightAnchor;
@@ -115,6 +123,7 @@ public class SmallPlayerController : MonoBehaviour {
             this.transform.RotateAround(temp, p, 10);
         }
 		GetAnchor();
+		isRolling = false;
     }
    
     /// <summary>

@@ -53,6 +53,11 @@ public class PlayTests : GameTest
         Assert.Equal(new[] { Button.Left, Button.Down }, TipController.instance.UndoArray);
         Keys("SA");
         Block(State.Li, 2, 1, 1);
+        // Held at 25 fps a roll outlasts the 0.25 s repeat; the next one waits for it.
+        for (int i = 0; i < 13; i++) { Input.Press(KeyCode.D); Engine.Frame(0.04f); }
+        Run("wait 0.5");
+        Block(State.Li, 2, 1, 4);
+        Keys("AA");
         Assert.Equal("剩余步数：8", Label("Label_Step"));
         Assert.Equal(2, TipController.instance.UndoArray.Count);
         Run("click BT_Pause", "wait 0.1", "send ButtonController Right", "wait 0.4");
@@ -158,6 +163,10 @@ public class PlayTests : GameTest
         At("SmallPlayer1", 0, 0.5f, 6);
         At("SmallPlayer2", 1, 0.5f, 7);
         Keys("W");
+        // Held at 25 fps, the second key waits for the first roll to end.
+        for (int i = 0; i < 13; i++) { Input.Press(i < 7 ? KeyCode.S : KeyCode.W); Engine.Frame(0.04f); }
+        Run("wait 0.5");
+        At("SmallPlayer2", 0, 0.5f, 7);
         Run("click BT_Switch");
         Keys("D");
         Block(State.Heng, 0, 0.525f, 6.5f);
