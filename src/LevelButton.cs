@@ -7,6 +7,8 @@ public class LevelButton : MonoBehaviour
     public UILabel label;
     public TweenRotation tween;
     public BoxCollider boxCollider;
+    // The face's own scale, taken the first time it is enlarged as the frontier.
+    private Vector3 startScale;
     public string[] boxColor = new string[]{
 		"B1",
 		"B2",
@@ -33,8 +35,8 @@ public class LevelButton : MonoBehaviour
         // The color must be set before UpdateDate, which overwrites it with "B3" for locked
         // levels.
         this.sprite.spriteName = this.boxColor[ram];
-        UpdateDate();
         tween.enabled = false;
+        UpdateDate();
     }
     private void UpdateDate()
     {
@@ -52,9 +54,10 @@ public class LevelButton : MonoBehaviour
             if (Data.GetMaxUnlockLevel() == nowLevel)
             {
                 sprite.color = Color.white;
-                // Adds to the current scale each time this runs, so repeated enables keep
-                // enlarging the frontier button.
-                sprite.transform.localScale = sprite.transform.localScale + new Vector3(0.3f, 0.3f, 0.3f);
+                // 0.3 larger than the face's own scale, however often the button is enabled.
+                if (startScale == Vector3.zero)
+                    startScale = sprite.transform.localScale;
+                sprite.transform.localScale = startScale + new Vector3(0.3f, 0.3f, 0.3f);
 
 
                 boxCollider.enabled = true;

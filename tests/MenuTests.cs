@@ -74,6 +74,10 @@ public class MenuTests : GameTest
         Assert.True(Face("Level5").GetComponent<BoxCollider>().enabled);
         Assert.Equal(1f, Face("Level5").localScale.x, 4);
         Assert.Equal(1.3f, Face("Level12").localScale.x, 4);
+        GameObject frontier = GameObject.Find("Level12");
+        frontier.SetActive(false);
+        frontier.SetActive(true);
+        Assert.Equal(1.3f, Face("Level12").localScale.x, 4);
         Assert.True(Face("Level12").GetComponent<BoxCollider>().enabled);
         UISprite locked = Face("Level13").GetComponent<UISprite>();
         Assert.Equal("B3", locked.spriteName);
