@@ -471,9 +471,9 @@ public class TipController : MonoBehaviour
             allBox.SetActive(true);
             isShowTip = false;
             boxRolling = false;
+            MainController.playerState1 = lastState;
+            ButtonController.instance.SetBTActive(true);
         }
-        MainController.playerState1 = lastState;
-        ButtonController.instance.SetBTActive(true);
     }
     //进入下一关
     public void BT_NextLevel()
