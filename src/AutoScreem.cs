@@ -11,8 +11,8 @@ public class AutoScreem : MonoBehaviour {
 
     void Awake()
     {
-        nowWidth = (float)Screen.width;
-        nowHight = (float)Screen.height;
+        nowWidth = Screen.width;
+        nowHight = Screen.height;
         // Width is scaled by the ratio of the current aspect to the design aspect, e.g. design
         // 1280x720 on 1920x1080 gives (720/1080)*(1920/1280) = 1.0.
         offset = (startHeight / nowHight) * (nowWidth / startWidth);

@@ -47,7 +47,7 @@ public class BackgroundMusicController : MonoBehaviour
 		// keeps its own loop and volume.
 		if (audioSrc == null) {
 			
-			audioSrc = (AudioSource)gameObject.AddComponent<AudioSource> ();
+			audioSrc = gameObject.AddComponent<AudioSource> ();
 			audioSrc.playOnAwake = false;
 			audioSrc.loop = true;
 			CheckBGMusicState ();

@@ -51,7 +51,7 @@ public class EffectMusicController : MonoBehaviour
 		
 		// Volume from the saved setting is applied only when this script adds the source.
 		if (audioSrc == null) {
-			audioSrc = (AudioSource)gameObject.AddComponent<AudioSource> ();
+			audioSrc = gameObject.AddComponent<AudioSource> ();
 			audioSrc.playOnAwake = false;
 			//3D关闭
 			audioSrc.panLevel = 0;

@@ -131,12 +131,12 @@ public class TipController : MonoBehaviour
             GameObject.Find("Sprite_Tips").GetComponent<UISprite>().spriteName = spriteName[ram];
             GameObject.Find("Label_Tips").GetComponent<UILabel>().text = tips[ram];
             Debug.Log(spriteName[ram] + tips[ram]);
-            pausePanel = GameObject.Find("PauseFrame") as GameObject;
-            overPanel = GameObject.Find("OverPanel") as GameObject;
-            completePanel = GameObject.Find("CompletePanel") as GameObject;
-            checkPanel = GameObject.Find("CheckPanel") as GameObject;
-            allBox = GameObject.Find("AllBox") as GameObject;
-            allBoxTip = GameObject.Find("AllBox1") as GameObject;
+            pausePanel = GameObject.Find("PauseFrame");
+            overPanel = GameObject.Find("OverPanel");
+            completePanel = GameObject.Find("CompletePanel");
+            checkPanel = GameObject.Find("CheckPanel");
+            allBox = GameObject.Find("AllBox");
+            allBoxTip = GameObject.Find("AllBox1");
             // The hint copy of the boxes is hidden here and cloned later when a solution is
             // played.
             allBoxTip.SetActive(false);
@@ -183,7 +183,7 @@ public class TipController : MonoBehaviour
             label_diamond = GameObject.Find("Label_Diamond").GetComponent<UILabel>();
             UpdateCoin();
             UpdateSilver();
-            shopPanel = GameObject.Find("Shop") as GameObject;
+            shopPanel = GameObject.Find("Shop");
             shopPanel.transform.localScale = Vector3.one;
             shopPanenAlpha = shopPanel.GetComponent<TweenAlpha>();
             shopPanenAlpha.enabled = false;
