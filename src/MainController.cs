@@ -105,46 +105,41 @@ public class MainController : MonoBehaviour {
     /// The direction code R, L, F or B picks the rotation axis and the pivot anchor. Any other
     /// string keeps the defaults (right axis, right anchor) and changes no posture.
     /// </summary>
-    IEnumerator Run(string f)
+    IEnumerator Run(string direction)
     {
 		isRolling = true;
 		Vibration.Vibrate( 9 );
 
-        Vector3 p = Vector3.right;
-		string t = string.Empty;
-        GameObject temp = rightAnchor;
-        if (f == "R")
+        Vector3 axis = Vector3.right;
+        GameObject pivot = rightAnchor;
+        if (direction == "R")
         {
-            p = Vector3.right;
-            temp = rightAnchor;
-			t = "R";
+            axis = Vector3.right;
+            pivot = rightAnchor;
         }
-        else if (f == "L")
+        else if (direction == "L")
         {
-            p = Vector3.left;
-            temp = leftAnchor;
-			t = "L";
+            axis = Vector3.left;
+            pivot = leftAnchor;
         }
-        else if (f == "F")
+        else if (direction == "F")
         {
-            p = Vector3.forward;
-            temp = forwardAnchor;
-			t = "F";
+            axis = Vector3.forward;
+            pivot = forwardAnchor;
         }
-        else if (f == "B")
+        else if (direction == "B")
         {
-            p = Vector3.back;
-            temp = backAnchor;
-			t = "B";
+            axis = Vector3.back;
+            pivot = backAnchor;
         }
 		// Posture is switched before rotating, so OnTriggerEnter during the roll already tests the
 		// landing posture.
-		Anchor1 (t);
+		Anchor1 (direction);
 		// 9 × 10° = 90°, one quarter turn about the pivot edge.
 		for (int i = 0; i < 9; i++)
         {
             yield return new WaitForSeconds(0.01f);
-            this.transform.RotateAround(temp.transform.position, p, 10);
+            this.transform.RotateAround(pivot.transform.position, axis, 10);
         }
 		// Sound is chosen by the posture just entered: standing up plays EF_hengshu, lying down
 		// plays EF_li.
@@ -159,7 +154,7 @@ public class MainController : MonoBehaviour {
 		}
         // Anchors are re-placed only after the roll, because they must sit on the edges of the
         // block at rest.
-        Anchor(t);
+        Anchor(direction);
         isRolling = false;
     }
 
@@ -167,61 +162,61 @@ public class MainController : MonoBehaviour {
     /// Posture table: from Li, L/R gives Heng and F/B gives Shu; from Shu, F/B stands it up and L/R
     /// keeps Shu; from Heng, L/R stands it up and F/B keeps Heng. Must stay in step with Anchor1.
     /// </summary>
-    void Anchor(string k)
+    void Anchor(string direction)
     {
         if (playerState == State.Li)
         {
-			if(k=="L"){
+			if(direction=="L"){
 				GetAnchorPosition(State.Heng);
 				playerState = State.Heng;
 			}
-			if(k=="R"){
+			if(direction=="R"){
 				GetAnchorPosition(State.Heng);
 				playerState = State.Heng;
 			}
-			if(k=="F"){
+			if(direction=="F"){
 				GetAnchorPosition(State.Shu);
 				playerState = State.Shu;
 			}
-			if(k=="B"){
+			if(direction=="B"){
 				GetAnchorPosition(State.Shu);
 				playerState = State.Shu;
 			}
         }
         else if (playerState == State.Shu)
         {
-			if(k=="L"){
+			if(direction=="L"){
 				GetAnchorPosition(State.Shu);
 				playerState = State.Shu;
 			}
-			if(k=="R"){
+			if(direction=="R"){
 				GetAnchorPosition(State.Shu);
 				playerState = State.Shu;
 			}
-			if(k=="F"){
+			if(direction=="F"){
 				GetAnchorPosition(State.Li);
 				playerState = State.Li;
 			}
-			if(k=="B"){
+			if(direction=="B"){
 				GetAnchorPosition(State.Li);
 				playerState = State.Li;
 			}
         }
         else if (playerState == State.Heng)
         {
-			if(k=="L"){
+			if(direction=="L"){
 				GetAnchorPosition(State.Li);
 				playerState = State.Li;
 			}
-			if(k=="R"){
+			if(direction=="R"){
 				GetAnchorPosition(State.Li);
 				playerState = State.Li;
 			}
-			if(k=="F"){
+			if(direction=="F"){
 				GetAnchorPosition(State.Heng);
 				playerState = State.Heng;
 			}
-			if(k=="B"){
+			if(direction=="B"){
 				GetAnchorPosition(State.Heng);
 				playerState = State.Heng;
 			}
@@ -232,62 +227,62 @@ public class MainController : MonoBehaviour {
 	/// <summary>
 	/// 判断并记录当前玩家姿态类型
 	/// </summary>
-	/// <param name="k">K.</param>
-	void Anchor1(string k)
+	/// <param name="direction">R, L, F or B.</param>
+	void Anchor1(string direction)
 	{
 		if (playerState1 == State.Li)
 		{
-			if(k=="L"){
+			if(direction=="L"){
 				playerState1 = State.Heng;
 				
 			}
-			if(k=="R"){
+			if(direction=="R"){
 				playerState1 = State.Heng;
 				
 			}
-			if(k=="F"){
+			if(direction=="F"){
 				playerState1 = State.Shu;
 				
 			}
-			if(k=="B"){
+			if(direction=="B"){
 				playerState1 = State.Shu;
 				
 			}
 		}
 		else if (playerState1 == State.Shu)
 		{
-			if(k=="L"){
+			if(direction=="L"){
 				playerState1 = State.Shu;
 				
 			}
-			if(k=="R"){
+			if(direction=="R"){
 				playerState1 = State.Shu;
 				
 			}
-			if(k=="F"){
+			if(direction=="F"){
 				playerState1 = State.Li;
 				
 			}
-			if(k=="B"){
+			if(direction=="B"){
 				playerState1 = State.Li;
 				
 			}
 		}
 		else if (playerState1 == State.Heng)
 		{
-			if(k=="L"){
+			if(direction=="L"){
 				playerState1 = State.Li;
 				
 			}
-			if(k=="R"){
+			if(direction=="R"){
 				playerState1 = State.Li;
 				
 			}
-			if(k=="F"){
+			if(direction=="F"){
 				playerState1 = State.Heng;
 				
 			}
-			if(k=="B"){
+			if(direction=="B"){
 				playerState1 = State.Heng;
 				
 			}
@@ -301,23 +296,23 @@ public class MainController : MonoBehaviour {
     /// down and 0.5 out. Heng lies long along z, with left/right 1 out; Shu lies long along x, with
     /// forward/back 1 out.
     /// </summary>
-    void GetAnchorPosition(State t)
+    void GetAnchorPosition(State state)
     {
-        if (t == State.Li)
+        if (state == State.Li)
         {
             leftAnchor.transform.position = centralAnchor.transform.position + new Vector3(0, -1, -0.5f);
             rightAnchor.transform.position = centralAnchor.transform.position + new Vector3(0, -1, 0.5f);
             forwardAnchor.transform.position = centralAnchor.transform.position + new Vector3(-0.5f, -1, 0);
             backAnchor.transform.position = centralAnchor.transform.position + new Vector3(0.5f, -1, 0);
         }
-        else if (t == State.Heng)
+        else if (state == State.Heng)
         {
             leftAnchor.transform.position = centralAnchor.transform.position + new Vector3(0, -0.5f, -1);
             rightAnchor.transform.position = centralAnchor.transform.position + new Vector3(0, -0.5f, 1);
             forwardAnchor.transform.position = centralAnchor.transform.position + new Vector3(-0.5f, -0.5f, 0);
             backAnchor.transform.position = centralAnchor.transform.position + new Vector3(0.5f, -0.5f, 0);
         }
-        else if(t==State.Shu)
+        else if(state==State.Shu)
         {
             leftAnchor.transform.position = centralAnchor.transform.position + new Vector3(0, -0.5f, -0.5f);
             rightAnchor.transform.position = centralAnchor.transform.position + new Vector3(0, -0.5f, 0.5f);

@@ -14,7 +14,7 @@ public class SmallPlayerController : MonoBehaviour {
     private Vector3 forwardAnchor;
     private Vector3 backAnchor;
     //性保存最后一次按下按键后连续转动的轴
-    private Vector3 tempDirection;
+    private Vector3 lastDirection;
     //保存旋转后的主对象的位置和姿态
 	private Vector3 playerPosition;
 	private Vector3 lastPosition;
@@ -79,48 +79,48 @@ public class SmallPlayerController : MonoBehaviour {
         }
     }
 
-    IEnumerator Run(string f)
+    IEnumerator Run(string direction)
     {
 		isRolling = true;
 		//设置方块转动方向
-        Vector3 p = Vector3.right;
-        Vector3 temp = rightAnchor;
-        if (f == "R")
+        Vector3 axis = Vector3.right;
+        Vector3 pivot = rightAnchor;
+        if (direction == "R")
         {
-            p = Vector3.right;
-            temp = rightAnchor;
+            axis = Vector3.right;
+            pivot = rightAnchor;
             
             
-            // tempDirection keeps the last roll direction for the merge in OnTriggerEnter.
-            tempDirection = Vector3.right;
+            // lastDirection keeps the last roll direction for the merge in OnTriggerEnter.
+            lastDirection = Vector3.right;
         }
-        else if (f == "L")
+        else if (direction == "L")
         {
-            p = Vector3.left;
-            temp = leftAnchor;
+            axis = Vector3.left;
+            pivot = leftAnchor;
             
-            tempDirection=Vector3.left;
+            lastDirection=Vector3.left;
         }
-        else if (f == "F")
+        else if (direction == "F")
         {
-            p = Vector3.forward;
-            temp = forwardAnchor;
+            axis = Vector3.forward;
+            pivot = forwardAnchor;
             
-            tempDirection = Vector3.forward;
+            lastDirection = Vector3.forward;
         }
-        else if (f == "B")
+        else if (direction == "B")
         {
-            p = Vector3.back;
-            temp = backAnchor;
+            axis = Vector3.back;
+            pivot = backAnchor;
             
-            tempDirection = Vector3.back;
+            lastDirection = Vector3.back;
         }
        
         // 9 × 10° quarter turn, the same as the big block.
         for (int i = 0; i < 9; i++)
         {
             yield return new WaitForSeconds(0.01f);
-            this.transform.RotateAround(temp, p, 10);
+            this.transform.RotateAround(pivot, axis, 10);
         }
 		GetAnchor();
 		isRolling = false;
@@ -180,22 +180,22 @@ public class SmallPlayerController : MonoBehaviour {
         {
             // Rolling R/L brings the block back lying as Heng, and F/B as Shu, 0.525 above the
             // anchor on the side it rolled toward.
-            if (tempDirection == Vector3.right)
+            if (lastDirection == Vector3.right)
             {
                 playerPosition = rightAnchor + new Vector3(0, 0.525f, 0);
                 playerState = State.Heng;
             }
-            else if (tempDirection == Vector3.left)
+            else if (lastDirection == Vector3.left)
             {
                 playerPosition = leftAnchor + new Vector3(0, 0.525f, 0);
                 playerState = State.Heng;
             }
-            else if (tempDirection == Vector3.forward)
+            else if (lastDirection == Vector3.forward)
             {
                 playerPosition = forwardAnchor + new Vector3(0, 0.525f, 0);
                 playerState = State.Shu;
             }
-            else if (tempDirection == Vector3.back)
+            else if (lastDirection == Vector3.back)
             {
                 playerPosition = backAnchor + new Vector3(0, 0.525f, 0);
                 playerState = State.Shu;
