@@ -35,24 +35,24 @@ public class BridgeController : MonoBehaviour {
     /// Reached through SendMessage with "All" to toggle, or with "Open" or "Close". The state and
     /// sound change at once, before the animation ends.
     /// </summary>
-    IEnumerator Trigger(string t)
+    IEnumerator Trigger(string mode)
     {
         // Vector3.right is used only when bridgeState is neither Open nor Close.
-        Vector3 temp = Vector3.right;
-        if (t == "All")
+        Vector3 axis = Vector3.right;
+        if (mode == "All")
         {
             if (bridgeState == OnState.Open)
             {
                 EffectMusicController.Instance.Play(EF_close);
                 borderCube.SetActive(true);
-                temp = defaultDirection;
+                axis = defaultDirection;
                 bridgeState = OnState.Close;
             }
             else if (bridgeState == OnState.Close)
             {
                 EffectMusicController.Instance.Play(EF_open);
                 borderCube.SetActive(false);
-                temp = defaultDirection * -1;
+                axis = defaultDirection * -1;
                 bridgeState = OnState.Open;
             }
             // 18 steps of 10 degrees make 180. Each step waits at least 0.01 s, so the turn lasts
@@ -60,21 +60,21 @@ public class BridgeController : MonoBehaviour {
             for (int k = 0; k < (180 * 0.1f); k++)
             {
                 yield return new WaitForSeconds(0.01f);
-                transform.RotateAround(bridgeAnchor.transform.position, temp, 10);
+                transform.RotateAround(bridgeAnchor.transform.position, axis, 10);
             }
         }
-        else if (t == "Open")
+        else if (mode == "Open")
         {
             if (bridgeState == OnState.Close)
             {
                 EffectMusicController.Instance.Play(EF_open);
                 borderCube.SetActive(false);
-                temp = defaultDirection * -1;
+                axis = defaultDirection * -1;
                 bridgeState = OnState.Open;
                 for (int k = 0; k < (180 * 0.1f); k++)
                 {
                     yield return new WaitForSeconds(0.01f);
-                    transform.RotateAround(bridgeAnchor.transform.position, temp, 10);
+                    transform.RotateAround(bridgeAnchor.transform.position, axis, 10);
                 }
             }
             else if (bridgeState == OnState.Open)
@@ -82,36 +82,36 @@ public class BridgeController : MonoBehaviour {
                 // Already open: plays the miss sound and makes two 180-degree turns, a full circle
                 // ending where it began.
                 EffectMusicController.Instance.Play(EF_miss);
-                temp = defaultDirection * -1;
+                axis = defaultDirection * -1;
                 for (int f = 0; f < 2; f++)
                 {
                     yield return new WaitForSeconds(0.01f);
-                    transform.RotateAround(bridgeAnchor.transform.position, temp, 180);
+                    transform.RotateAround(bridgeAnchor.transform.position, axis, 180);
                 }
             }
         }
-        else if (t == "Close")
+        else if (mode == "Close")
         {
             if (bridgeState == OnState.Open)
             {
                 EffectMusicController.Instance.Play(EF_close);
                 borderCube.SetActive(true);
-                temp = defaultDirection;
+                axis = defaultDirection;
                 bridgeState = OnState.Close;
                 for (int k = 0; k < (180 * 0.1f); k++)
                 {
                     yield return new WaitForSeconds(0.01f);
-                    transform.RotateAround(bridgeAnchor.transform.position, temp, 10);
+                    transform.RotateAround(bridgeAnchor.transform.position, axis, 10);
                 }
             }
             else if (bridgeState == OnState.Close)
             {
                 EffectMusicController.Instance.Play(EF_miss);
-                temp = defaultDirection * -1;
+                axis = defaultDirection * -1;
                 for (int f = 0; f < 2; f++)
                 {
                     yield return new WaitForSeconds(0.01f);
-                    transform.RotateAround(bridgeAnchor.transform.position, temp, 180);
+                    transform.RotateAround(bridgeAnchor.transform.position, axis, 180);
                 }
             }
         }
