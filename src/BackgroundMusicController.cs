@@ -79,9 +79,9 @@ public class BackgroundMusicController : MonoBehaviour
 	
 	public void ChangePositionAndLoud ()
 	{
-		GameObject temp = GameObject.FindGameObjectWithTag ("MainCamera");
+		GameObject mainCamera = GameObject.FindGameObjectWithTag ("MainCamera");
 		// Follows the main camera; throws if no object is tagged MainCamera.
-		gameObject.transform.position = temp.transform.position;
+		gameObject.transform.position = mainCamera.transform.position;
 		// Both branches give 0.4, and volume remembers it so turning music back on restores it.
 		if (PlayerPrefsController.Instance.bgMusicState == AudioState.turnOn) {
 			if (Application.loadedLevelName == "GameScene") {
@@ -95,8 +95,8 @@ public class BackgroundMusicController : MonoBehaviour
 	
 	public void ChangePosition ()
 	{
-		GameObject temp = GameObject.FindGameObjectWithTag ("MainCamera");
-		gameObject.transform.position = temp.transform.position;
+		GameObject mainCamera = GameObject.FindGameObjectWithTag ("MainCamera");
+		gameObject.transform.position = mainCamera.transform.position;
 	}
 	
 	public void CheckBGMusicState ()

@@ -24,7 +24,7 @@ public class LevelButton : MonoBehaviour
     void OnEnable()
     {
         // Picks one of the first seven colors; the eighth, "B3", is also the locked-level sprite.
-        int ram = UnityEngine.Random.Range(0, 7);
+        int colorIndex = Random.Range(0, 7);
         Debug.Log("maxUnlock" + Data.GetMaxUnlockLevel());
         boxCollider = GetComponentInChildren<BoxCollider>();
         label = GetComponentInChildren<UILabel>();
@@ -34,7 +34,7 @@ public class LevelButton : MonoBehaviour
 
         // The color must be set before UpdateDate, which overwrites it with "B3" for locked
         // levels.
-        this.sprite.spriteName = this.boxColor[ram];
+        this.sprite.spriteName = this.boxColor[colorIndex];
         tween.enabled = false;
         UpdateDate();
     }

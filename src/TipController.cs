@@ -127,10 +127,10 @@ public class TipController : MonoBehaviour
             BackgroundMusicController.Instance.Play(this.bgm[nowLv%7]);
             // Random index 0 to 5 picks a matching tip sprite and text; both arrays need six
             // entries.
-            int ram = Random.Range(0, 6);
-            GameObject.Find("Sprite_Tips").GetComponent<UISprite>().spriteName = spriteName[ram];
-            GameObject.Find("Label_Tips").GetComponent<UILabel>().text = tips[ram];
-            Debug.Log(spriteName[ram] + tips[ram]);
+            int tipIndex = Random.Range(0, 6);
+            GameObject.Find("Sprite_Tips").GetComponent<UISprite>().spriteName = spriteName[tipIndex];
+            GameObject.Find("Label_Tips").GetComponent<UILabel>().text = tips[tipIndex];
+            Debug.Log(spriteName[tipIndex] + tips[tipIndex]);
             pausePanel = GameObject.Find("PauseFrame");
             overPanel = GameObject.Find("OverPanel");
             completePanel = GameObject.Find("CompletePanel");
@@ -193,9 +193,9 @@ public class TipController : MonoBehaviour
     }
 
     //调整关卡主界面变换过场滚动条
-    void ChangeLevelUpdate(float velue)
+    void ChangeLevelUpdate(float value)
     {
-        bar.value = velue;
+        bar.value = value;
     }
 
     void Start()
@@ -435,8 +435,8 @@ public class TipController : MonoBehaviour
 
         // The solution runs on a fresh copy of the hint boxes while the real boxes are hidden, so
         // the player's layout survives.
-        GameObject temp =  Instantiate(allBoxTip)as GameObject;
-        temp.SetActive(true);
+        GameObject boxCopy =  Instantiate(allBoxTip)as GameObject;
+        boxCopy.SetActive(true);
         
         yield return new WaitForEndOfFrame();
         allBox.SetActive(false);
@@ -445,18 +445,18 @@ public class TipController : MonoBehaviour
         MainController.playerState1 = State.Li;
        
         int i = 0;
-        foreach (Button its in LvListArray[nowLv].button)
+        foreach (Button move in LvListArray[nowLv].button)
         {
-            Debug.Log(i + its.ToString());
+            Debug.Log(i + move.ToString());
             // Stand entries only advance the counter and produce no move or delay.
-            if (its == Button.Stand)
+            if (move == Button.Stand)
             {
                 i++;
             }
             else
             {
                 
-                player.SendMessage(its.ToString());
+                player.SendMessage(move.ToString());
                 yield return new WaitForSeconds(0.5f);
                 i++;
             }
@@ -467,7 +467,7 @@ public class TipController : MonoBehaviour
         // level ends.
         if (isShowTip)
         {
-            Destroy(temp);
+            Destroy(boxCopy);
             allBox.SetActive(true);
             isShowTip = false;
             boxRolling = false;
