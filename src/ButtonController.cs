@@ -62,16 +62,16 @@ public class ButtonController : MonoBehaviour {
     /// <summary>
     /// Only the BoxColliders change, so the buttons stay visible but stop receiving clicks.
     /// </summary>
-    public void SetBTActive(bool istrue)
+    public void SetBTActive(bool active)
     {
-        bt_Up.GetComponent<BoxCollider>().enabled = istrue;
-        bt_Down.GetComponent<BoxCollider>().enabled = istrue;
-        bt_Left.GetComponent<BoxCollider>().enabled = istrue;
-        bt_Right.GetComponent<BoxCollider>().enabled = istrue;
-        bt_Pass.GetComponent<BoxCollider>().enabled = istrue;
-        bt_Pause.GetComponent<BoxCollider>().enabled = istrue;
-        bt_Tip.GetComponent<BoxCollider>().enabled = istrue;
-        bt_Undo.GetComponent<BoxCollider>().enabled = istrue;
+        bt_Up.GetComponent<BoxCollider>().enabled = active;
+        bt_Down.GetComponent<BoxCollider>().enabled = active;
+        bt_Left.GetComponent<BoxCollider>().enabled = active;
+        bt_Right.GetComponent<BoxCollider>().enabled = active;
+        bt_Pass.GetComponent<BoxCollider>().enabled = active;
+        bt_Pause.GetComponent<BoxCollider>().enabled = active;
+        bt_Tip.GetComponent<BoxCollider>().enabled = active;
+        bt_Undo.GetComponent<BoxCollider>().enabled = active;
     }
 
 
@@ -387,9 +387,9 @@ public class ButtonController : MonoBehaviour {
     /// <summary>
     /// The level number becomes the scene name, so 7 loads "7".
     /// </summary>
-    void SwtichLevel(int p)
+    void SwtichLevel(int level)
     {
 		EffectMusicController.Instance.Play(EF_click1);
-        SMGameEnvironment.Instance.SceneManager.LoadLevel(p + "");
+        SMGameEnvironment.Instance.SceneManager.LoadLevel(level + "");
     }
 }

@@ -277,53 +277,53 @@ public class MenuButtonController : MonoBehaviour {
 		SwtichLevel(21);
 	}
 	/// <summary>
-	/// Maps menu number 1–21 to a scene name. The number after the underscore matches p, but the
-	/// first number skips values, so names must be copied exactly. Any other p loads nothing but
+	/// Maps menu number 1–21 to a scene name. The number after the underscore matches level, but the
+	/// first number skips values, so names must be copied exactly. Any other level loads nothing but
 	/// still plays the click.
 	/// </summary>
-	void SwtichLevel(int p) {
+	void SwtichLevel(int level) {
 		EffectMusicController.Instance.Play(EF_click1);
-		if (p == 1) {
+		if (level == 1) {
 			SMGameEnvironment.Instance.SceneManager.LoadLevel("Game1_1");
-		} else if (p == 2) {
+		} else if (level == 2) {
 			SMGameEnvironment.Instance.SceneManager.LoadLevel("Game2_2");
-		} else if (p == 3) {
+		} else if (level == 3) {
 			SMGameEnvironment.Instance.SceneManager.LoadLevel("Game3_3");
-		} else if (p == 4) {
+		} else if (level == 4) {
 			SMGameEnvironment.Instance.SceneManager.LoadLevel("Game4_4");
-		} else if (p == 5) {
+		} else if (level == 5) {
 			SMGameEnvironment.Instance.SceneManager.LoadLevel("Game5_5");
-		} else if (p == 6) {
+		} else if (level == 6) {
 			SMGameEnvironment.Instance.SceneManager.LoadLevel("Game6_6");
-		} else if (p == 7) {
+		} else if (level == 7) {
 			SMGameEnvironment.Instance.SceneManager.LoadLevel("Game7_7");
-		} else if (p == 8) {
+		} else if (level == 8) {
 			SMGameEnvironment.Instance.SceneManager.LoadLevel("Game11_8");
-		} else if (p == 9) {
+		} else if (level == 9) {
 			SMGameEnvironment.Instance.SceneManager.LoadLevel("Game12_9");
-		} else if (p == 10) {
+		} else if (level == 10) {
 			SMGameEnvironment.Instance.SceneManager.LoadLevel("Game13_10");
-		} else if (p == 11) {
+		} else if (level == 11) {
 			SMGameEnvironment.Instance.SceneManager.LoadLevel("Game14_11");
-		} else if (p == 12) {
+		} else if (level == 12) {
 			SMGameEnvironment.Instance.SceneManager.LoadLevel("Game17_12");
-		} else if (p == 13) {
+		} else if (level == 13) {
 			SMGameEnvironment.Instance.SceneManager.LoadLevel("Game18_13");
-		} else if (p == 14) {
+		} else if (level == 14) {
 			SMGameEnvironment.Instance.SceneManager.LoadLevel("Game19_14");
-		} else if (p == 15) {
+		} else if (level == 15) {
 			SMGameEnvironment.Instance.SceneManager.LoadLevel("Game21_15");
-		} else if (p == 16) {
+		} else if (level == 16) {
 			SMGameEnvironment.Instance.SceneManager.LoadLevel("Game22_16");
-		} else if (p == 17) {
+		} else if (level == 17) {
 			SMGameEnvironment.Instance.SceneManager.LoadLevel("Game25_17");
-		} else if (p == 18) {
+		} else if (level == 18) {
 			SMGameEnvironment.Instance.SceneManager.LoadLevel("Game27_18");
-		} else if (p == 19) {
+		} else if (level == 19) {
 			SMGameEnvironment.Instance.SceneManager.LoadLevel("Game31_19");
-		} else if (p == 20) {
+		} else if (level == 20) {
 			SMGameEnvironment.Instance.SceneManager.LoadLevel("Game32_20");
-		} else if (p == 21) {
+		} else if (level == 21) {
 			SMGameEnvironment.Instance.SceneManager.LoadLevel("Game33_21");
 		}
 	}
