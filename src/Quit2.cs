@@ -24,7 +24,7 @@ public class Quit2 : MonoBehaviour {
     /// Window contents; the rects are relative to the 750×450 window drawn in OnGUI. A new style is
     /// built on every GUI pass.
     /// </summary>
-    void One(int id)
+    void QuitWindow(int id)
     {
         GUIStyle style = new GUIStyle();
         style.fontSize = 90;
@@ -51,7 +51,7 @@ public class Quit2 : MonoBehaviour {
         {
             // OnGUI runs on every GUI event, so the window is drawn only while isShowQuitTip
             // holds.
-            GUI.Window(0, new Rect(Screen.width/2f-325,Screen.height/2f-225,750,450), One, "3D推箱子");
+            GUI.Window(0, new Rect(Screen.width/2f-325,Screen.height/2f-225,750,450), QuitWindow, "3D推箱子");
         }
     }
 }
