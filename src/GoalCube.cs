@@ -35,7 +35,7 @@ public class GoalCube : MonoBehaviour {
         yield return new WaitForSeconds(1);
         iTween.ValueTo(gameObject, iTween.Hash("from", 0, "to", 5, "time", 1.5f, "onupdate", "OnUpdate"));
         yield return new WaitForSeconds(1);
-        iTween.ScaleTo(gameObject, iTween.Hash("scale",new Vector3(1,1,1) ,"time", 2f, "easetype", iTween.EaseType.easeInOutCubic,"looptype", iTween.LoopType.pingPong));
+        iTween.ScaleTo(gameObject, iTween.Hash("scale",Vector3.one ,"time", 2f, "easetype", iTween.EaseType.easeInOutCubic,"looptype", iTween.LoopType.pingPong));
     }
 
 	// Update is called once per frame
